@@ -49,6 +49,7 @@ public class Gunselection : MonoBehaviour {
 			showGunINFO ();
 			GunSelectionMenu.SetActive (false);
 			currentequpmentmenu.SetActive (true);
+			gunMeshObjectParent.SetActive (false);
 			SoundController.Static.PlayClickSound();
 			break;
 		case "Previous":

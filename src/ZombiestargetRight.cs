@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// A slot on the right of the car where a zombie clings. A zombie takes a free slot out of
+/// Avalabletargets and gives it back in its OnDisable.
+/// </summary>
+public class ZombiestargetRight : MonoBehaviour {
+	public static List<GameObject> Avalabletargets = new List<GameObject> ();
+
+	void Start () {
+		Avalabletargets.Add (gameObject);
+	}
+}
