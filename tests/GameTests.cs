@@ -235,6 +235,14 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void SideWithoutFreeSlotIsPassedOver () {
+		Load (true);
+		ZombiestargetLeft.Avalabletargets.Clear ();
+		Until (() => Zombies ().Length == 1);
+		Assert.True (Zombies () [0].isRight);
+	}
+
+	[Fact]
 	public void BulletsKillClingingZombieHealAndFreeSlot () {
 		ClingingLeftZombie (0);
 		playerCarControl.Static.health = 0.5f;
