@@ -1,7 +1,6 @@
 // The start: loads the menu scene, or the game scene with the argument "game", then takes one
 // command a line and prints what the screen would show after each.
 using System;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
@@ -51,7 +50,7 @@ void Show () {
 			Console.WriteLine ($"  zombie {(zombie.isLeft ? "left" : zombie.isRight ? "right" : "middle")} {zombie.PresentState} {zombie.transform.position}");
 		return;
 	}
-	Console.WriteLine ("shown: " + string.Join (" ", Scenes.Shown.Where (g => g.activeInHierarchy).Select (g => g.name)));
+	Console.WriteLine ("shown: " + Scenes.Screen ());
 	foreach (Text text in Object.FindObjectsOfType<Text> ())
 		Console.WriteLine ($"  {text.name}: {text.text}");
 }

@@ -12,7 +12,7 @@ public static class Scenes {
 	/// <summary>
 	/// The panels, buttons, meshes and images that the screen lists while they are shown.
 	/// </summary>
-	public static List<GameObject> Shown = new List<GameObject> ();
+	static List<GameObject> Shown = new List<GameObject> ();
 
 	#region Scenes
 	public static void Menu () {
@@ -158,6 +158,13 @@ public static class Scenes {
 	#endregion
 
 	#region Input
+	/// <summary>
+	/// The names of the panels, buttons, meshes and images shown now.
+	/// </summary>
+	public static string Screen () {
+		return string.Join (" ", Shown.Where (g => g.activeInHierarchy).Select (g => g.name));
+	}
+
 	/// <summary>
 	/// Calls the script's button handler with the button's name, as the UI's button would, within a
 	/// frame.

@@ -18,12 +18,12 @@ public class GameTests {
 	[Fact]
 	public void MainMenuOpensLoadoutCreditsAndStorePageAndQuits () {
 		Load (false);
-		Assert.Equal ("MainMenu Exit", Screen ());
+		Assert.Equal ("MainMenu Exit", Scenes.Screen ());
 		Scenes.Click ("MainMenu", "Play");
-		Assert.Equal ("Loadout GunImage0 Vehicle0", Screen ());
+		Assert.Equal ("Loadout GunImage0 Vehicle0", Scenes.Screen ());
 		Load (false);
 		Scenes.Click ("MainMenu", "Credits");
-		Assert.Equal ("Credits", Screen ());
+		Assert.Equal ("Credits", Scenes.Screen ());
 		Assert.Contains ("open url: https://play.google.com/store/apps/developer?id=Example+Games,+Inc.", Output (() => Scenes.Click ("MainMenu", "btnRateUs")));
 		bool quit = false;
 		Action quitting = () => quit = true;
@@ -38,7 +38,7 @@ public class GameTests {
 		Load (false);
 		Scenes.Click ("MainMenu", "Credits");
 		Scenes.Click ("CreditsMenu", "Back");
-		Assert.Equal ("MainMenu Exit", Screen ());
+		Assert.Equal ("MainMenu Exit", Scenes.Screen ());
 	}
 
 	[Fact]
@@ -47,18 +47,18 @@ public class GameTests {
 		PlayerPrefs.SetInt ("gunindex", 2);
 		PlayerPrefs.SetInt ("VehicleIndex", 1);
 		Scenes.Click ("MainMenu", "Play");
-		Assert.Equal ("Loadout GunImage2 Vehicle1", Screen ());
+		Assert.Equal ("Loadout GunImage2 Vehicle1", Scenes.Screen ());
 		Scenes.Click ("CurrentEquipment", "Gun");
-		Assert.Equal ("GunSelection GunPlay Gun0", Screen ());
+		Assert.Equal ("GunSelection GunPlay Gun0", Scenes.Screen ());
 		Scenes.Click ("Gunselection", "Back");
 		Scenes.Click ("CurrentEquipment", "vehicle");
-		Assert.Equal ("VehicleSelection VehiclePlay VehicleMesh0 Nitrous0", Screen ());
+		Assert.Equal ("VehicleSelection VehiclePlay VehicleMesh0 Nitrous0", Scenes.Screen ());
 		Scenes.Click ("Playerselection", "Back");
 		Scenes.Click ("CurrentEquipment", "Back");
-		Assert.Equal ("MainMenu Exit", Screen ());
+		Assert.Equal ("MainMenu Exit", Scenes.Screen ());
 		Scenes.Click ("MainMenu", "Play");
 		Scenes.Click ("CurrentEquipment", "ControlSelectionMenu");
-		Assert.Equal ("ControlSelection", Screen ());
+		Assert.Equal ("ControlSelection", Scenes.Screen ());
 	}
 
 	[Fact]
@@ -67,13 +67,13 @@ public class GameTests {
 		Scenes.Click ("MainMenu", "Play");
 		Scenes.Click ("CurrentEquipment", "Gun");
 		Scenes.Click ("Gunselection", "Next");
-		Assert.Equal ("GunSelection GunBuy Gun1", Screen ());
+		Assert.Equal ("GunSelection GunBuy Gun1", Scenes.Screen ());
 		Assert.Equal (("Refill Gun", "1000 "), (Text ("GunName"), Text ("GunPrice")));
 		Scenes.Click ("Gunselection", "Previous");
-		Assert.Equal ("GunSelection GunPlay Gun0", Screen ());
+		Assert.Equal ("GunSelection GunPlay Gun0", Scenes.Screen ());
 		Assert.Equal (("Shot Gun", "FREE "), (Text ("GunName"), Text ("GunPrice")));
 		Scenes.Click ("Gunselection", "Select");
-		Assert.Equal ("Loadout GunImage0 Vehicle0", Screen ());
+		Assert.Equal ("Loadout GunImage0 Vehicle0", Scenes.Screen ());
 	}
 
 	[Fact]
@@ -85,12 +85,12 @@ public class GameTests {
 		float turned = showcase.rotation.y;
 		Scenes.Click ("Playerselection", "Next");
 		Assert.True (showcase.rotation.y > turned);
-		Assert.Equal ("VehicleSelection VehicleBuy VehicleMesh1 Nitrous1", Screen ());
+		Assert.Equal ("VehicleSelection VehicleBuy VehicleMesh1 Nitrous1", Scenes.Screen ());
 		Assert.Equal (("Miltry car  ::   Speed 90km/h", "1000 "), (Text ("VehicleName"), Text ("VehiclePrice")));
 		Scenes.Click ("Playerselection", "Previous");
-		Assert.Equal ("VehicleSelection VehiclePlay VehicleMesh0 Nitrous0", Screen ());
+		Assert.Equal ("VehicleSelection VehiclePlay VehicleMesh0 Nitrous0", Scenes.Screen ());
 		Scenes.Click ("Playerselection", "Select");
-		Assert.Equal ("Loadout GunImage0 Vehicle0", Screen ());
+		Assert.Equal ("Loadout GunImage0 Vehicle0", Scenes.Screen ());
 	}
 
 	[Fact]
@@ -100,27 +100,27 @@ public class GameTests {
 		Scenes.Click ("CurrentEquipment", "Gun");
 		Scenes.Click ("Gunselection", "Next");
 		Scenes.Click ("Gunselection", "Buy");
-		Assert.Equal ("InsufficientCoins", Screen ());
+		Assert.Equal ("InsufficientCoins", Scenes.Screen ());
 		Load (false);
 		TotalCoins.Static.totalCoins = 5000;
 		Scenes.Click ("MainMenu", "Play");
 		Scenes.Click ("CurrentEquipment", "Gun");
 		Scenes.Click ("Gunselection", "Next");
 		Scenes.Click ("Gunselection", "Buy");
-		Assert.Equal ("GunBuyPopUp", Screen ());
+		Assert.Equal ("GunBuyPopUp", Scenes.Screen ());
 		Assert.Equal ("1000", Text ("GunCost"));
 		Scenes.Click ("buyPopUPForGun", "No");
-		Assert.Equal ("GunSelection GunBuy Gun1", Screen ());
+		Assert.Equal ("GunSelection GunBuy Gun1", Scenes.Screen ());
 		Assert.Equal (5000, TotalCoins.Static.totalCoins);
 		Scenes.Click ("Gunselection", "Buy");
 		Scenes.Click ("buyPopUPForGun", "Yes");
 		Assert.Equal ((4000, 4000), (TotalCoins.Static.totalCoins, PlayerPrefs.GetInt ("TotalCoins")));
 		Scenes.Click ("Gunselection", "Previous");
 		Scenes.Click ("Gunselection", "Next");
-		Assert.Equal ("GunSelection GunPlay Gun1", Screen ());
+		Assert.Equal ("GunSelection GunPlay Gun1", Scenes.Screen ());
 		Assert.Equal ("UnLocked ", Text ("GunPrice"));
 		Scenes.Click ("Gunselection", "Select");
-		Assert.Equal ("Loadout GunImage1 Vehicle0", Screen ());
+		Assert.Equal ("Loadout GunImage1 Vehicle0", Scenes.Screen ());
 	}
 
 	[Fact]
@@ -139,13 +139,13 @@ public class GameTests {
 		Scenes.Click ("MainMenu", "Play");
 		Scenes.Click ("CurrentEquipment", "Gun");
 		Scenes.Click ("Gunselection", "Previous");
-		Assert.Equal (("Name : FFF", "GunSelection GunBuy Gun5"), (Text ("GunName"), Screen ()));
+		Assert.Equal (("Name : FFF", "GunSelection GunBuy Gun5"), (Text ("GunName"), Scenes.Screen ()));
 		Scenes.Click ("Gunselection", "Next");
 		Assert.Equal ("Shot Gun", Text ("GunName"));
 		Scenes.Click ("Gunselection", "Back");
 		Scenes.Click ("CurrentEquipment", "vehicle");
 		Scenes.Click ("Playerselection", "Previous");
-		Assert.Equal ("VehicleSelection VehicleBuy VehicleMesh5 Nitrous5", Screen ());
+		Assert.Equal ("VehicleSelection VehicleBuy VehicleMesh5 Nitrous5", Scenes.Screen ());
 		Scenes.Click ("Playerselection", "Next");
 		Assert.Equal ("vintage cutlass ::   Speed 80km/h", Text ("VehicleName"));
 	}
@@ -172,9 +172,9 @@ public class GameTests {
 		Scenes.Click ("CurrentEquipment", "vehicle");
 		Scenes.Click ("Playerselection", "Next");
 		Scenes.Click ("Playerselection", "Buy");
-		Assert.Equal (("VehicleBuyPopUp", "1000"), (Screen (), Text ("VehicleCost")));
+		Assert.Equal (("VehicleBuyPopUp", "1000"), (Scenes.Screen (), Text ("VehicleCost")));
 		Scenes.Click ("buyPopUPForVehicles", "Yes");
-		Assert.Equal ("VehicleSelection VehicleBuy VehicleMesh1 Nitrous1", Screen ());
+		Assert.Equal ("VehicleSelection VehicleBuy VehicleMesh1 Nitrous1", Scenes.Screen ());
 		Assert.Equal ((0, 1), (TotalCoins.Static.totalCoins, PlayerPrefs.GetInt ("isPlayer1Purchased")));
 	}
 
@@ -186,7 +186,7 @@ public class GameTests {
 				Scenes.Click (script, "Nope");
 		});
 		Assert.Equal ("", heard);
-		Assert.Equal ("MainMenu Exit", Screen ());
+		Assert.Equal ("MainMenu Exit", Scenes.Screen ());
 	}
 	#endregion
 
@@ -349,10 +349,6 @@ public class GameTests {
 		for (int i = 0; i < 1000 && !done (); i++)
 			Engine.Frame (1f / 30);
 		Assert.True (done ());
-	}
-
-	static string Screen () {
-		return string.Join (" ", Scenes.Shown.Where (g => g.activeInHierarchy).Select (g => g.name));
 	}
 
 	static string Text (string name) {
