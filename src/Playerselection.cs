@@ -188,6 +188,7 @@ public class Playerselection : MonoBehaviour {
 				vehiclePriceDisplayText.text = "UnLocked ";
 				playButton.SetActive (true);
 				buyButton.SetActive (false);
+				PlayerPrefs.SetInt ("VehicleIndex", 3);
 			} else {
 				buyButton.SetActive (true);
 				playButton.SetActive (false);
@@ -201,6 +202,7 @@ public class Playerselection : MonoBehaviour {
 				vehiclePriceDisplayText.text = "UnLocked ";
 				playButton.SetActive (true);
 				buyButton.SetActive (false);
+				PlayerPrefs.SetInt ("VehicleIndex", 4);
 			} else {
 				buyButton.SetActive (true);
 				playButton.SetActive (false);
@@ -215,6 +217,7 @@ public class Playerselection : MonoBehaviour {
 				vehiclePriceDisplayText.text = "UnLocked ";
 				playButton.SetActive (true);
 				buyButton.SetActive (false);
+				PlayerPrefs.SetInt ("VehicleIndex", 5);
 			} else {
 				buyButton.SetActive (true);
 				playButton.SetActive (false);

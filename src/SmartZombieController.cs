@@ -39,11 +39,10 @@ public class SmartZombieController : MonoBehaviour {
 		
 			thistrans.Rotate (0, 90, 0);
 		
-			isLeft = true;
 		
 		
-			// When this side's counter is zero, no slot is reserved and the gun-based health below
-			// is not set.
+			// When this side's counter is zero, no slot is reserved, no side is set and the
+			// gun-based health below is not set.
 			if (GameController.Static.numberofzombiesleft == 0) {
 			
 			
@@ -51,6 +50,7 @@ public class SmartZombieController : MonoBehaviour {
 			
 			}
 		
+			isLeft = true;
 			if (isLeft) {
 			
 			
@@ -85,7 +85,6 @@ public class SmartZombieController : MonoBehaviour {
 			thistrans.Rotate (0, -90, 0);
 		
 		
-			isRight = true;
 		
 		
 			if (GameController.Static.numberofzombiesright == 0) {
@@ -95,6 +94,7 @@ public class SmartZombieController : MonoBehaviour {
 			
 			}
 		
+			isRight = true;
 		
 			if (isRight) {
 			
@@ -192,8 +192,7 @@ public class SmartZombieController : MonoBehaviour {
 			GameController.Static.numberofzombiesright--;
 		
 		
-		
-		
+			playerCarControl.Static.rightslots = 0;
 		}
 	
 	}
@@ -469,8 +468,8 @@ Destroy(gameObject);
 				// The delay lets the death animation play before removal.
 				Destroy (gameObject, 2.5f);
 			
-			
-			
+				Ace_IngameUiControl.Static.inGameKillsCount ++;
+				Ace_IngameUiControl.Static.inGameCashCount += 15;
 			
 			} else if (!Ace_IngameUiControl.Static.isN2o) {
 			
@@ -513,7 +512,7 @@ Destroy(gameObject);
 			danagecarhit--;
 			// Image clamps fillAmount to 0..1. Two hits take a full bar from 1 to 0.5 to 0.
 			healthimage.fillAmount = healthimage.fillAmount - 0.5f;
-			if (healthimage.fillAmount == 0) {
+			if (healthimage.fillAmount == 0 && PresentState != ZombieStates.dead) {
 			
 			
 				PresentState = ZombieStates.dead;
@@ -523,14 +522,16 @@ Destroy(gameObject);
 			
 				Ace_IngameUiControl.Static.inGameKillsCount ++;
 				Ace_IngameUiControl.Static.inGameCashCount += 15;
-				// Unparenting leaves the body behind instead of carrying it with the car. Both
-				// slot flags are cleared because the side is not checked here.
+				// Unparenting leaves the body behind instead of carrying it with the car, and this
+				// side's slot flag is cleared.
 				transform.parent = null;
 			
 			
-			
-				playerCarControl.Static.leftslots = 0;
-				playerCarControl.Static.rightslots = 0;
+				if (isLeft) {
+					playerCarControl.Static.leftslots = 0;
+				} else if (isRight) {
+					playerCarControl.Static.rightslots = 0;
+				}
 				Ace_IngameUiControl.Static.DecreasePlayerHealth ();
 			
 			
@@ -579,7 +580,7 @@ Destroy(gameObject);
 			
 			}
 		
-			if (healthimage.fillAmount <= 0) {
+			if (healthimage.fillAmount <= 0 && PresentState != ZombieStates.dead) {
 			
 			
 				PresentState = ZombieStates.dead;
@@ -594,8 +595,11 @@ Destroy(gameObject);
 				transform.parent = null;
 			
 			
-				playerCarControl.Static.leftslots = 0;
-				playerCarControl.Static.rightslots = 0;
+				if (isLeft) {
+					playerCarControl.Static.leftslots = 0;
+				} else if (isRight) {
+					playerCarControl.Static.rightslots = 0;
+				}
 			
 			
 			

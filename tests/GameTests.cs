@@ -176,6 +176,13 @@ public class GameTests {
 		Scenes.Click ("buyPopUPForVehicles", "Yes");
 		Assert.Equal ("VehicleSelection VehicleBuy VehicleMesh1 Nitrous1", Scenes.Screen ());
 		Assert.Equal ((0, 1), (TotalCoins.Static.totalCoins, PlayerPrefs.GetInt ("isPlayer1Purchased")));
+		TotalCoins.Static.totalCoins = 4000;
+		Scenes.Click ("Playerselection", "Next");
+		Scenes.Click ("Playerselection", "Next");
+		Scenes.Click ("Playerselection", "Buy");
+		Scenes.Click ("buyPopUPForVehicles", "Yes");
+		Scenes.Click ("Playerselection", "Select");
+		Assert.Equal ("Loadout GunImage0 Vehicle3", Scenes.Screen ());
 	}
 
 	[Fact]
@@ -243,12 +250,26 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void LeftZombieMadeWhileCounterIsZeroTakesNoSlot () {
+		Load (true);
+		GameController.Static.createInterval = float.MaxValue;
+		Transform point = GameController.Static.zombieCreatePoints [0];
+		SmartZombieController zombie = Object.Instantiate (GameController.Static.zombie, point.position, point.rotation).GetComponent<SmartZombieController> ();
+		Until (() => zombie.PresentState == ZombieStates.jumpToCar);
+		Engine.Frame (1f / 30);
+		Object.Destroy (zombie.gameObject);
+		Engine.Frame (1f / 30);
+		Assert.Equal ((2, 0), (ZombiestargetLeft.Avalabletargets.Count, GameController.Static.numberofzombiesleft));
+	}
+
+	[Fact]
 	public void BulletsKillClingingZombieHealAndFreeSlot () {
 		ClingingLeftZombie (0);
 		playerCarControl.Static.health = 0.5f;
 		for (int i = 0; i < 4; i++)
 			Scenes.Touch ("Bullets");
 		Assert.Equal (ZombieStates.dead, Zombies () [0].PresentState);
+		Scenes.Touch ("Bullets");
 		Assert.Equal ((1, 5), (Ace_IngameUiControl.Static.inGameKillsCount, Ace_IngameUiControl.Static.inGameCashCount));
 		Assert.Equal (0.75f, playerCarControl.Static.health, 2);
 		Until (() => Zombies ().Length == 0);
@@ -277,6 +298,7 @@ public class GameTests {
 		Assert.Equal (ZombieStates.Attack, zombie.PresentState);
 		Scenes.Touch ("Damagecars");
 		Assert.Equal (ZombieStates.dead, zombie.PresentState);
+		Scenes.Touch ("Damagecars");
 		Assert.Equal ((1, 15, 0), (Ace_IngameUiControl.Static.inGameKillsCount, Ace_IngameUiControl.Static.inGameCashCount, playerCarControl.Static.leftslots));
 	}
 
