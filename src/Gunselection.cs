@@ -54,19 +54,19 @@ public class Gunselection : MonoBehaviour {
 			break;
 		case "Previous":
 			SoundController.Static.PlayClickSound();
-			showPreviouscar ();
+			showPreviousgun ();
 
 			break;
 		case "Next":
 			SoundController.Static.PlayClickSound();
-			showNextcar ();
+			showNextgun ();
 
 			break;
 		// Buy records "gun" as the active selection, marking the pending purchase as a gun rather
 		// than a vehicle.
 		case "Buy":
 			SoundController.Static.PlayClickSound();
-			purchasePlayer ();
+			purchaseGun ();
 			vehicleMeshObjectParent.SetActive (false);
 			gunMeshObjectParent.SetActive (false);
 			MainMenu.activeSelection="gun";
@@ -90,7 +90,7 @@ public class Gunselection : MonoBehaviour {
 	/// Past the last mesh the index wraps to 0; with 6 meshes, 5 goes to 0. All meshes are hidden
 	/// before one is shown, so exactly one stays visible.
 	/// </summary>
-	void showNextcar(){
+	void showNextgun(){
 		GunIndex++;
 		if(GunIndex>GunMeshObjs.Length-1 ){
 			GunIndex=0;
@@ -105,7 +105,7 @@ public class Gunselection : MonoBehaviour {
 	/// <summary>
 	/// Below 0 the index wraps to the last mesh; with 6 meshes, 0 goes to 5.
 	/// </summary>
-	void showPreviouscar(){
+	void showPreviousgun(){
 		GunIndex--;
 		if(GunIndex<0){
 			GunIndex=GunMeshObjs.Length-1;
@@ -215,7 +215,7 @@ public class Gunselection : MonoBehaviour {
 	/// Compares coins with the item's cost before opening the buy popup. Index 0 and unknown
 	/// indices do nothing, and both branches hide the selection menu.
 	/// </summary>
-	void purchasePlayer(){
+	void purchaseGun(){
 
 		switch (GunIndex) {
 		case  1:

@@ -28,7 +28,7 @@ public class SoundController : MonoBehaviour
 		}
 	public void playSoundFromName(string clipName) {
 		// ClipsName and Clips are parallel arrays. An unknown name gives index -1, which throws.
-		swithAudioSources (Clips [Array.IndexOf (ClipsName, clipName)]);
+		switchAudioSources (Clips [Array.IndexOf (ClipsName, clipName)]);
 		}
 	public void PlayZombieCrushSound(){
 		gameObject.GetComponent<AudioSource> ().PlayOneShot (zombieCrushSound);
@@ -45,7 +45,7 @@ public class SoundController : MonoBehaviour
 		
 	public void PlayClickSound() 
 		{
-			swithAudioSources (ClickSound);
+			switchAudioSources (ClickSound);
 
 		}
 
@@ -61,7 +61,7 @@ public class SoundController : MonoBehaviour
 		/// Tries source 2 first, then 1, then falls back to 0 even if it is busy, so up to three
 		/// clips can overlap. Needs at least three sources.
 		/// </summary>
-		void swithAudioSources(AudioClip clip) {
+		void switchAudioSources(AudioClip clip) {
 			if (audioSources [2].isPlaying == true) {
 				if (audioSources [1].isPlaying == true) {
 					audioSources [0].PlayOneShot (clip);
