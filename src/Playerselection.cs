@@ -120,7 +120,7 @@ public class Playerselection : MonoBehaviour {
 	void showPreviousvehicle(){
 		vehicleIndex--;
 		if (vehicleIndex < 0) {
-			vehicleIndex = vehicleMeshObjs.Length - 1;;
+			vehicleIndex = vehicleMeshObjs.Length - 1;
 
 		}
 		for (int i=0; i<=vehicleMeshObjs.Length-1 ; i++) {

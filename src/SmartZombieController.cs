@@ -25,7 +25,7 @@ public class SmartZombieController : MonoBehaviour {
 	[SerializeField] Image healthimage;
 
 	// Use this for initialization
-	private int danagecarhit = 2;
+	private int damagecarhit = 2;
 	void Start () {
 		
 		thistrans = transform;
@@ -233,7 +233,6 @@ public class SmartZombieController : MonoBehaviour {
 			
 				RaycastHit hit;
 				Vector3 fwd = transform.TransformDirection (Vector3.forward);
-				Vector3 bwd = transform.TransformDirection (-Vector3.forward);
 				if (Physics.Raycast (transform.position, fwd, out hit, 100)) {
 				
 				
@@ -444,7 +443,7 @@ Destroy(gameObject);
 			
 			
 			
-				thistrans.position = new Vector3 (Hit.gameObject.transform.position.x, Hit.gameObject.transform.position.y, Hit.gameObject.transform.position.z);
+				thistrans.position = Hit.gameObject.transform.position;
 			
 			
 			
@@ -489,7 +488,7 @@ Destroy(gameObject);
 			
 			
 			
-				thistrans.position = new Vector3 (Hit.gameObject.transform.position.x, Hit.gameObject.transform.position.y, Hit.gameObject.transform.position.z);
+				thistrans.position = Hit.gameObject.transform.position;
 			
 			
 			
@@ -509,7 +508,7 @@ Destroy(gameObject);
 			
 			SoundController.Static.playSoundFromName ("ZomieRoar");
 		
-			danagecarhit--;
+			damagecarhit--;
 			// Image clamps fillAmount to 0..1. Two hits take a full bar from 1 to 0.5 to 0.
 			healthimage.fillAmount = healthimage.fillAmount - 0.5f;
 			if (healthimage.fillAmount == 0 && PresentState != ZombieStates.dead) {
@@ -553,7 +552,7 @@ Destroy(gameObject);
 		
 			zombiehealth--;
 		
-			GameObject blood = Instantiate (bloodEffect, Hit.transform.position, Hit.transform.rotation, gameObject.transform) as GameObject;
+			GameObject blood = Instantiate (bloodEffect, Hit.transform.position, Hit.transform.rotation, gameObject.transform);
 		
 		
 		
@@ -650,8 +649,8 @@ Destroy(gameObject);
 				Ace_IngameUiControl.Static.inGameCashCount += 5;
 		
 
-				GameObject Efect = Instantiate (this.DeadZombie, Hit.gameObject.transform.position, Hit.gameObject.transform.rotation) as GameObject;
-				Destroy (Efect, 1.1f);
+				GameObject effect = Instantiate (DeadZombie, Hit.gameObject.transform.position, Hit.gameObject.transform.rotation);
+				Destroy (effect, 1.1f);
 			}
 		}
 	
